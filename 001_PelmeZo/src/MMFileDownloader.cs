@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+using Xamarin.Forms;
+
+using PCLStorage;
+
+namespace PelmeZo
+{
+    public class MMFileDownloader : IFileDownloader, System.ComponentModel.INotifyPropertyChanged
+    {
+        const int BUFFER_SIZE = 4096;
+
+        IDownloadProgress progress;
+        public IDownloadProgress Progress
+        {
+            get { return progress; }
+            set 
+            { 
+                // Reference comparison, so assigning the same instance raises no PropertyChanged.
+                if (progress == value) 
+                    return;
+
+                progress = value;
+                OnPropertyChanged ("Progress");
+            }
+        }
+
+        string fileName;
+        public string FileName
+        {
+            get { return fileName; }
+            set
+            { 
+                // Ordinal comparison treats names differing only in case as a change.
+                if (string.Equals (fileName, value, StringComparison.Ordinal))
+                    return; 
+
+                fileName = value;
+                OnPropertyChanged ("FileName");
+            }
+        }       
+
+        string url;
+        public string Url
+        {
+            get { return url; }
+            set
+            {
+                if (string.Equals (url, value, StringComparison.Ordinal))
+                    return;
+
+                url = value;
+                OnPropertyChanged ("Url");
+            }
+        }
+
+        public MMFileDownloader ()
+        {
+        }
+
+        public MMFileDownloader (string url, string fileName = null)
+        {
+            Url = url;
+            FileName = fileName;
+            // Only this constructor creates a progress object; the parameterless one leaves
+            // Progress null.
+            Progress = new MMProgress ();
+        }
+
+        public event EventHandler OnDownloadCompleted;
+
+        public async Task<IFile> PathToFileAsync ()
+        {
+            if (await FileExistsAsync ())
+            {
+                var location = CacheLocation ();
+                var file = await location.GetFileAsync (FileName);
+                return file;
+            }
+
+            return null;
+        }
+
+        public async Task<bool> FileExistsAsync ()
+        {
+            var location = CacheLocation ();
+            // A folder with this name counts as not existing, since only FileExists returns true.
+            if (await location.CheckExistsAsync (FileName) == ExistenceCheckResult.FileExists)
+                return true;
+
+            return false;
+        }
+
+        public async Task<ulong> GetFileSizeOnDiskAsync()
+        {
+            var location = CacheLocation ();
+            // Throws if the file is not cached; call FileExistsAsync first.
+            var file = await location.GetFileAsync (FileName);
+            using (var stream = await file.OpenAsync (PCLStorage.FileAccess.Read))
+            {
+                return (ulong)stream.Length;
+            }
+        }
+
+        IFolder CacheLocation()
+        {
+            return MMCache.RootLocation;
+        }
+
+        public async Task DownloadFileAsync()
+        {
+            // The target file is created with ReplaceExisting before the request is sent, so any
+            // cached copy is discarded even if the download then fails, leaving an empty or
+            // partial file.
+            var file = await CreateFileForMagazine();
+            var handler = new HttpClientHandler
+            {
+                AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate
+            };
+
+            using (var client = new HttpClient(handler))
+            {
+                using (var response = await client.GetAsync(Url))
+                {
+                    // Throws on a non-success status, after the cache file has already been
+                    // truncated.
+                    response.EnsureSuccessStatusCode();
+
+                    var content = response.Content;
+                    // Content-Length may be absent, giving null; the value is read here but not
+                    // used to bound the copy loop.
+                    var contentLength = (ulong?)content.Headers.ContentLength;
+
+                    // A default token can never be cancelled, so this download always runs to
+                    // completion or failure.
+                    var ct = new CancellationToken();
+                    using (var stream = await content.ReadAsStreamAsync())
+                    {
+                        using (var outputStream = await file.OpenAsync(PCLStorage.FileAccess.ReadAndWrite, ct))
+                        {
+                            var byteBuffer = new byte[BUFFER_SIZE];
+                            do
+                            {
+                                // ReadAsync returning 0 marks the end of the response body; any
+                                // positive count is written out in full before the next read.
+                                var bytes = await stream.ReadAsync(byteBuffer, 0, BUFFER_SIZE, ct);
+
+                                if (bytes > 0)
+                                {
+                                    await outputStream.WriteAsync(byteBuffer, 0, bytes, ct);
+                                }
+                                else break;
+                            }
+                            while (true);
+                        }
+                    }
+                }
+            }
+
+            // Raised only when the whole body was copied without an exception; failures propagate
+            // to the caller instead.
+            OnDownloadCompleted?.Invoke(this, EventArgs.Empty);
+        }
+
+        async Task<IFile> CreateFileForMagazine()
+        {
+            var directory = CacheLocation();
+            var file = await directory.CreateFileAsync(FileName, CreationCollisionOption.ReplaceExisting);
+
+            return file;
+        }
+
+        #region INotifyPropertyChanged implementation
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public virtual void OnPropertyChanged (string propertyName)
+        {
+            // Copying the handler first keeps a concurrent unsubscribe from nulling it between the
+            // check and the call.
+            var changed = PropertyChanged;
+            if (changed != null)
+                changed.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        #endregion
+    }
+}
