@@ -16,7 +16,7 @@ namespace PelmeZo
 
         public static IWebEndPoint GetInstanceWebEndPoint()
         {
-            return new WebEndPointDralelor();
+            return new WebEndPointMock();
         }
 
         static IDataBase DatabaseInstance;

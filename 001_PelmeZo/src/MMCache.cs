@@ -31,6 +31,11 @@ namespace PelmeZo
         /// Downloads that are complete
         /// </summary>
         private static Dictionary<string, IFileDownloader> CompletedTasks;
+
+        /// <summary>
+        /// Url and file name of every completed download, kept in the cache index file
+        /// </summary>
+        private static Dictionary<string, string> CacheIndex;
         
         /// <summary>
         /// This object will be used to avoid two threads trying 
@@ -77,6 +82,20 @@ namespace PelmeZo
                     var path = DependencyService.Get<IPathManager>().GetLibraryPath();
                     MMCache.RootLocation = await FileSystem.Current.GetFolderFromPathAsync(path);
                 }
+
+                // read what earlier runs cached
+                if (CacheIndex == null)
+                {
+                    CacheIndex = new Dictionary<string, string>();
+                    if (await instance.FileExists(CACHE_INDEX_FILENAME))
+                    {
+                        IFile indexFile = await MMCache.RootLocation.GetFileAsync(CACHE_INDEX_FILENAME);
+                        using (var stream = await indexFile.OpenAsync(FileAccess.Read))
+                        {
+                            CacheIndex = (Dictionary<string, string>)new SharpSerializer().Deserialize(stream);
+                        }
+                    }
+                }
             }
 
             // Every caller receives the same instance. It is read after the lock is released,
@@ -105,6 +124,18 @@ namespace PelmeZo
         /// <returns>IFileDownloader object, so the caller can use it to check progress, total file size, etc...</returns>
         public IFileDownloader GetFile(string url, string fileName = null)        
         {            
+            // a completed download answers from the cache index
+            if (CacheIndex.ContainsKey(url))
+            {
+                if (!CompletedTasks.ContainsKey(url))
+                {
+                    var completedDownloader = new MMFileDownloader(url, CacheIndex[url]);
+                    completedDownloader.Progress.Status = DownloadStatus.Complete;
+                    CompletedTasks.Add(url, completedDownloader);
+                }
+                return CompletedTasks[url];
+            }
+
             // verify we don't already have an active task that is working on this file
             // if there is no active download, then create one
             if (!DownloadTasks.ContainsKey(url))
@@ -127,6 +158,8 @@ namespace PelmeZo
                             // lock the file so the UI can't access it while we're manipulating it
                             using (IDisposable threadLock = await syncCacheIndex.LockAsync())
                             {
+                                CacheIndex[url] = fileDownloader.FileName;
+                                await SaveCacheIndexAsync(serializer);
                             }// AsyncLock is released on the shared resource
 
                             // verify file downloaded okay, if not, throw error...
@@ -144,6 +177,8 @@ namespace PelmeZo
 
                             // add to the completed list
                             CompletedTasks.Add(url, fileDownloader);
+
+                            MessagingCenter.Send<MMCache, string>(this, MMConstants.MessagingFileDownloaded, url);
                         }
                     };
 
@@ -163,11 +198,10 @@ namespace PelmeZo
         /// If we don't have that file, then return null.</returns>
         public async Task<IFile> PathToFileAsync(string url)
         {
-            // Only ongoing downloads are consulted. Once the completion handler has moved an entry
-            // to CompletedTasks, this returns null for that url.
-            if (DownloadTasks.ContainsKey(url))
+            // Ongoing and completed downloads are consulted; any other url returns null.
+            if (DownloadTasks.ContainsKey(url) || CacheIndex.ContainsKey(url))
             {
-                IFileDownloader tmp = DownloadTasks[url];
+                IFileDownloader tmp = GetFile(url);
                 return await tmp.PathToFileAsync();
             }
             else
@@ -190,7 +224,10 @@ namespace PelmeZo
                 SharpSerializer serializer = new SharpSerializer();
 
                 // stores names of all the files to delete from the cache
-                List<string> FilenamesToDelete = new List<string>();
+                List<string> FilenamesToDelete = new List<string>(CacheIndex.Values);
+                CacheIndex.Clear();
+                CompletedTasks.Clear();
+                await SaveCacheIndexAsync(serializer);
 
                 // delete the files
                 foreach (string filename in FilenamesToDelete)
@@ -209,7 +246,20 @@ namespace PelmeZo
                 
             } // AsyncLock is released on the shared resource
 
+            MessagingCenter.Send<MMCache>(this, MMConstants.MessagingCachePurged);
             return;
+        }
+
+        /// <summary>
+        /// Writes the cache index file; the caller holds syncCacheIndex
+        /// </summary>
+        private static async Task SaveCacheIndexAsync(SharpSerializer serializer)
+        {
+            IFile indexFile = await MMCache.RootLocation.CreateFileAsync(CACHE_INDEX_FILENAME, CreationCollisionOption.ReplaceExisting);
+            using (var stream = await indexFile.OpenAsync(FileAccess.ReadAndWrite))
+            {
+                serializer.Serialize(CacheIndex, stream);
+            }
         }
 
         /// <summary>

@@ -59,6 +59,23 @@ namespace PelmeZo
             }
         }
 
+        bool downloadFailed;
+        /// <summary>
+        /// Set when a download starts and cleared only once the whole body is copied.
+        /// </summary>
+        public bool DownloadFailed
+        {
+            get { return downloadFailed; }
+            set
+            {
+                if (downloadFailed == value)
+                    return;
+
+                downloadFailed = value;
+                OnPropertyChanged ("DownloadFailed");
+            }
+        }
+
         public MMFileDownloader ()
         {
         }
@@ -117,6 +134,9 @@ namespace PelmeZo
             // The target file is created with ReplaceExisting before the request is sent, so any
             // cached copy is discarded even if the download then fails, leaving an empty or
             // partial file.
+            DownloadFailed = true;
+            Progress.Reset();
+            Progress.Status = DownloadStatus.InProgress;
             var file = await CreateFileForMagazine();
             var handler = new HttpClientHandler
             {
@@ -135,6 +155,7 @@ namespace PelmeZo
                     // Content-Length may be absent, giving null; the value is read here but not
                     // used to bound the copy loop.
                     var contentLength = (ulong?)content.Headers.ContentLength;
+                    Progress.TotalBytes = contentLength ?? 0;
 
                     // A default token can never be cancelled, so this download always runs to
                     // completion or failure.
@@ -153,6 +174,9 @@ namespace PelmeZo
                                 if (bytes > 0)
                                 {
                                     await outputStream.WriteAsync(byteBuffer, 0, bytes, ct);
+                                    Progress.BytesDownloaded += (ulong)bytes;
+                                    if (Progress.TotalBytes > 0)
+                                        Progress.DownloadPercentage = 100.0 * Progress.BytesDownloaded / Progress.TotalBytes;
                                 }
                                 else break;
                             }
@@ -161,6 +185,10 @@ namespace PelmeZo
                     }
                 }
             }
+
+            DownloadFailed = false;
+            Progress.DownloadPercentage = 100;
+            Progress.Status = DownloadStatus.Complete;
 
             // Raised only when the whole body was copied without an exception; failures propagate
             // to the caller instead.

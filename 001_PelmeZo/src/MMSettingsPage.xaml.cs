@@ -70,6 +70,9 @@ namespace PelmeZo
 		{
 			var view = sender as ListView;
 			var setting = view.SelectedItem as MMSetting;
+			// Clearing the selection below selects nothing again.
+			if (setting == null)
+				return;
 			// Clearing the selection lets the reader pick the same setting again later.
 			view.SelectedItem = null;
 			await setting.OnSettingSelected (this);

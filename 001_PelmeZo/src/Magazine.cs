@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using PelmeZo.Utils;
 using Newtonsoft.Json;
 using SQLiteNetExtensions.Attributes;
 using SQLite.Net.Attributes;

@@ -40,7 +40,7 @@ namespace PelmeZo
         {
             // Replaces the whole list; an exception from the data source comes out of this task
             // and leaves the previous list in place.
-            AllNewsList = await DataSource.GetAllNewsAsync();
+            AllNewsList = await DataSource.GetNewsAsync();
 
             PopulateNewsCollection();
         }

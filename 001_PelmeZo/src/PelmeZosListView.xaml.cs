@@ -75,6 +75,11 @@ namespace PelmeZo
             await NewsBanner.NewsBannerViewModel.LoadNewsAsync();
         }
 
+        async void MagazineTapped(object sender, ItemTappedEventArgs args)
+        {
+            await Navigation.PushAsync(new PelmeZoDetailPageRendered(new MMDetailPageViewModel(args.Item as Magazine)));
+        }
+
         /// <summary>
         /// async void, because it is called from the constructor and from MessagingCenter and
         /// neither can await it.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PelmeZo.Utils;
 
 namespace PelmeZo
 {

@@ -15,7 +15,7 @@ namespace PelmeZo
         /// Must match the manifest name of the embedded AppResources resource, or every lookup
         /// returns null.
         /// </summary>
-        const string ResourceId = "PelmeZo.Resx.AppResources";
+        const string ResourceId = "PelmeZo.AppResources";
 
 		public TranslateExtension()
 		{

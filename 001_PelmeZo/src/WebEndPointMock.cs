@@ -1,12 +1,14 @@
+using System;
 using System.Net.Http;
 using PCLStorage;
 using Newtonsoft.Json;
+using PelmeZo.Helpers;
 
 namespace PelmeZo
 {
 	/// <summary>
 	/// Fixed addresses for the catalogue, user login and news list; only the login address uses
-	/// HTTPS.
+	/// HTTPS. The web end point setting, when set, replaces their scheme, host and port.
 	/// </summary>
 	public class WebEndPointMock : IWebEndPoint
 	{
@@ -16,20 +18,34 @@ namespace PelmeZo
 
 		public string GetMagazinesEndPoint {
 			get {
-				return "http://www.catalogue-host.example/Magazines.json";
+				return Relocate ("http://www.catalogue-host.example/Magazines.json");
 			}
 		}
 
 		public string LoginUserEndPoint {
 			get {
-				return "https://publisher.example/app/login.php";
+				return Relocate ("https://publisher.example/app/login.php");
 			}
 		}
 
 		public string NewsEndPoint {
 			get {
-				return "http://publisher.example/app/news_list.php";
+				return Relocate ("http://publisher.example/app/news_list.php");
 			}
+		}
+
+		static string Relocate (string address)
+		{
+			if (Settings.WebEndPointSettings == null)
+				return address;
+
+			var endPoint = new Uri (Settings.WebEndPointSettings);
+			var builder = new UriBuilder (address) {
+				Scheme = endPoint.Scheme,
+				Host = endPoint.Host,
+				Port = endPoint.Port
+			};
+			return builder.Uri.ToString ();
 		}
 	}
 }

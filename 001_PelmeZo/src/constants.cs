@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Acr.UserDialogs;
 using SQLite.Net;
 using SQLite.Net.Interop;
 using PCLStorage;

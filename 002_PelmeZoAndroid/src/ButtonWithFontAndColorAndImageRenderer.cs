@@ -28,7 +28,7 @@ namespace PelmeZo.Android
             }
         }
 
-        protected override void OnElementChanged (ElementChangedEventArgs<Button> e)
+        protected override void OnElementChanged (ElementChangedEventArgs<Xamarin.Forms.Button> e)
         {
 		  
             base.OnElementChanged (e);
@@ -41,7 +41,7 @@ namespace PelmeZo.Android
 
             button.SetTypeface (font, TypefaceStyle.Normal);
 
-            var drawable = Resources.GetDrawable (Resource.Drawable.IAPButton);
+            var drawable = Resources.GetDrawable (Resource.Drawable.inapp_icon);
 
             // The drawable needs explicit bounds because the compound-drawable setter uses them as
             // given; 24 by 14 pixels sets the icon size.

@@ -74,7 +74,7 @@ namespace PelmeZo.Android
 			var inflater = LayoutInflater.From(parent.Context);
 			// The layout's root element must be this class, or the cast fails; attachToRoot is
 			// false so the caller adds the header to the list itself.
-			var headerView = (ListFilterHeaderView)inflater.Inflate(Resource.Layout.list_filter_header_view, parent, false);
+			var headerView = (ListFilterHeaderView)inflater.Inflate(Resource.Layout.ListFilterLayout, parent, false);
 			// Must be set before SetupChildren, which reads the titles from the view model.
 			headerView.ViewModel = viewModel;
 			headerView.SetupChildren();
@@ -85,10 +85,10 @@ namespace PelmeZo.Android
 		{
 			using (var bold = global::Android.Graphics.Typeface.CreateFromAsset (Xamarin.Forms.Forms.Context.Assets, "DroidSans-Bold.ttf")) {
 				using (var regular = global::Android.Graphics.Typeface.CreateFromAsset (Xamarin.Forms.Forms.Context.Assets, "DroidSans.ttf")) {
-					TitleTextView = FindViewById<TextView> (Resource.Id.TextView_Title);
-					WeeklyButton = FindViewById<RadioButton> (Resource.Id.RadioButton_Weekly);
-					QuaterlyButton = FindViewById<RadioButton> (Resource.Id.RadioButton_Quaterly);
-					RadioGroup = (RadioGroup)FindViewById (Resource.Id.RadioGroup);
+					TitleTextView = FindViewById<TextView> (Resource.Id.TitleTextView);
+					WeeklyButton = FindViewById<RadioButton> (Resource.Id.weeklyRadioButton);
+					QuaterlyButton = FindViewById<RadioButton> (Resource.Id.quaterlyRadioButton);
+					RadioGroup = (RadioGroup)FindViewById (Resource.Id.radioGroup);
 
 					TitleTextView.SetTypeface (bold, global::Android.Graphics.TypefaceStyle.Normal);
 					WeeklyButton.SetTypeface (regular, global::Android.Graphics.TypefaceStyle.Normal);
@@ -114,9 +114,9 @@ namespace PelmeZo.Android
 			var radioButton = (RadioButton)group.FindViewById (checkedId);
 
 			if (radioButton == QuaterlyButton) {
-				ViewModel.SelectedType = IssuesType.Quaterly;
+				ViewModel.SelectedType = MagazineType.Quaterly;
 			} else if (radioButton == WeeklyButton) {
-				ViewModel.SelectedType = IssuesType.Weekly;
+				ViewModel.SelectedType = MagazineType.Weekly;
 			}
 		}
 		#endregion

@@ -2,13 +2,10 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Text;
-using Android.Text.Style;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Android.Views.Animations;
-using Xamarin.Forms;
 using PelmeZo;
 using PelmeZo.Android;
 

@@ -4,8 +4,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Text;
-using Android.Text.Style;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
@@ -20,7 +18,7 @@ namespace PelmeZo.Android
 	{
 		public string TextFontName;
 		public int TextFontSize;
-		public Android.Graphics.Color TextFontColor;
+		public global::Android.Graphics.Color TextFontColor;
 
 		/// <summary>
 		/// Reads font name, size and colour from layout attributes and applies them once, at
@@ -35,16 +33,16 @@ namespace PelmeZo.Android
 				for (int index = 0; index < indexes; index++) {
 					var attributeIndex = attributes.GetIndex (index);
 					switch (attributeIndex) {
-					case Resource.Styleable.MMTextAttributes_TextFontName:
+					case Resource.Styleable.MMTextAttributes_text_font_name:
 						TextFontName = attributes.GetString(attributeIndex);
 						break;
-					case Resource.Styleable.MMTextAttributes_TextFontSize:
+					case Resource.Styleable.MMTextAttributes_text_font_size:
 						// The size is read as a plain integer and later given to TextSize, which
 						// Android treats as scaled pixels.
 						TextFontSize = attributes.GetInt (attributeIndex, 10);
 						break;
-					case Resource.Styleable.MMTextAttributes_TextFontColor:
-						TextFontColor = attributes.GetColor (attributeIndex, (int)Android.Graphics.Color.Black);
+					case Resource.Styleable.MMTextAttributes_text_font_color:
+						TextFontColor = attributes.GetColor (attributeIndex, (int)global::Android.Graphics.Color.Black);
 						break;
 					default:
 							System.Console.WriteLine ("TAG", "Unknown attribute : {0}"+attributeIndex);

@@ -99,6 +99,11 @@ namespace PelmeZo.Android {
                     }
                 });
 
+                // Listen for the MMCache being emptied
+                Xamarin.Forms.MessagingCenter.Subscribe<MMCache>(this, MMConstants.MessagingCachePurged, (sender) => {
+                    UpdateDowloadedStatus().ContinueWith( delegate{});
+                });
+
                 LoadImage();
                 UpdateDowloadedStatus().ContinueWith( delegate{});
             }

@@ -6,6 +6,8 @@ using System.ComponentModel;
 using Android.Widget;
 using Acr.XamForms.UserDialogs;
 
+[assembly: ExportRenderer (typeof (PelmeZo.PelmeZosListView), typeof (PelmeZo.Android.PelmeZosListViewRenderer))]
+
 namespace PelmeZo.Android
 {	
 	public class PelmeZosListViewRenderer : PageRenderer

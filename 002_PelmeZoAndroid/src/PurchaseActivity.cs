@@ -8,6 +8,8 @@ using Android.Content;
 
 namespace PelmeZo.Android
 {
+	using Product = Xamarin.InAppBilling.Product;
+
 	[Activity(
 	    Label = "PurchaseActivity",
 		Theme = "@style/Theme.Transparent", 

@@ -407,6 +407,9 @@ namespace PelmeZo.Android {
             // aapt resource value: 0x7f020031
             public const int roundedbgdark = 2130837553;
             
+            // aapt resource value: 0x7f02003a
+            public const int rounded_transparent = 2130837562;
+            
             // aapt resource value: 0x7f020032
             public const int search = 2130837554;
             

@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using PelmeZo.Helpers;
 using System.IO;
 
+[assembly: Dependency (typeof (PelmeZo.Android.SQLite_Android))]
+
 namespace PelmeZo.Android
 {
 	public class SQLite_Android:ISQLite

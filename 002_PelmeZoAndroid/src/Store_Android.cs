@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using PelmeZo.Helpers;
 using Xamarin.Forms;
 using Android.Content;
-using PelmeZo.Class;
-using PelmeZo.Helpers.Settings;
+using static PelmeZo.Helpers.Settings;
+
+[assembly: Dependency (typeof (PelmeZo.Android.Store_Android))]
 
 namespace PelmeZo.Android
 {

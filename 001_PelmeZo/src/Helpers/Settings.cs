@@ -23,6 +23,12 @@ namespace PelmeZo.Helpers
         /// must handle null.
         /// </summary>
         static readonly string JsonDefault = null;
+
+        static string WebEndPointKey = "WebEndPointKey";
+        /// <summary>
+        /// Unset, the web end points keep their own addresses.
+        /// </summary>
+        static readonly string WebEndPointDefault = null;
         #endregion
 
 
@@ -58,6 +64,22 @@ namespace PelmeZo.Helpers
             set
             {
                 AppSettings.AddOrUpdateValue(JsonMagazineKey, value);
+            }
+        }
+
+        /// <summary>
+        /// Scheme, host and port that replace those of every web end point, e.g.
+        /// "http://127.0.0.1:8080".
+        /// </summary>
+        public static string WebEndPointSettings
+        {
+            get
+            {
+                return AppSettings.GetValueOrDefault(WebEndPointKey, WebEndPointDefault);
+            }
+            set
+            {
+                AppSettings.AddOrUpdateValue(WebEndPointKey, value);
             }
         }
 

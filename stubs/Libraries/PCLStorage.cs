@@ -1,0 +1,137 @@
+// Stand-in for the PCLStorage library: folders and files of the local file system, over System.IO.
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace PCLStorage
+{
+    public enum ExistenceCheckResult { NotFound, FileExists, FolderExists }
+
+    public enum CreationCollisionOption { GenerateUniqueName, ReplaceExisting, FailIfExists, OpenIfExists }
+
+    public enum FileAccess { Read, ReadAndWrite }
+
+    public interface IFileSystem
+    {
+        IFolder LocalStorage { get; }
+        Task<IFolder> GetFolderFromPathAsync(string path);
+    }
+
+    public interface IFolder
+    {
+        string Name { get; }
+        string Path { get; }
+        Task<ExistenceCheckResult> CheckExistsAsync(string name);
+        Task<IFile> GetFileAsync(string name);
+        Task<IFile> CreateFileAsync(string name, CreationCollisionOption option);
+    }
+
+    public interface IFile
+    {
+        string Name { get; }
+        string Path { get; }
+        Task<Stream> OpenAsync(FileAccess access, CancellationToken ct = default);
+        Task DeleteAsync();
+    }
+
+    public static class FileSystem
+    {
+        public static IFileSystem Current { get; } = new DiskFileSystem();
+    }
+
+    class DiskFileSystem : IFileSystem
+    {
+        // The personal folder is read when asked for, so a changed HOME is honoured. On .NET for
+        // Unix it is $HOME/Documents, reported as "" while missing: the Create option makes it.
+        public IFolder LocalStorage => new DiskFolder(
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create));
+
+        public Task<IFolder> GetFolderFromPathAsync(string path)
+        {
+            if (path == null) throw new ArgumentNullException(nameof(path));
+            // PCLStorage answers null for a folder that does not exist.
+            IFolder folder = Directory.Exists(path) ? new DiskFolder(path) : null;
+            return Task.FromResult(folder);
+        }
+    }
+
+    class DiskFolder : IFolder
+    {
+        public DiskFolder(string path)
+        {
+            Path = System.IO.Path.GetFullPath(path);
+            Name = System.IO.Path.GetFileName(Path.TrimEnd(System.IO.Path.DirectorySeparatorChar));
+        }
+
+        public string Name { get; }
+        public string Path { get; }
+
+        string Child(string name) => System.IO.Path.Combine(Path, name);
+
+        public Task<ExistenceCheckResult> CheckExistsAsync(string name)
+        {
+            string path = Child(name);
+            if (File.Exists(path)) return Task.FromResult(ExistenceCheckResult.FileExists);
+            if (Directory.Exists(path)) return Task.FromResult(ExistenceCheckResult.FolderExists);
+            return Task.FromResult(ExistenceCheckResult.NotFound);
+        }
+
+        public Task<IFile> GetFileAsync(string name)
+        {
+            string path = Child(name);
+            if (!File.Exists(path)) throw new FileNotFoundException("File not found: " + path, path);
+            return Task.FromResult<IFile>(new DiskFile(path));
+        }
+
+        public Task<IFile> CreateFileAsync(string name, CreationCollisionOption option)
+        {
+            string path = Child(name);
+            if (File.Exists(path))
+            {
+                switch (option)
+                {
+                    case CreationCollisionOption.OpenIfExists:
+                        return Task.FromResult<IFile>(new DiskFile(path));
+                    case CreationCollisionOption.FailIfExists:
+                        throw new IOException("File already exists: " + path);
+                    case CreationCollisionOption.ReplaceExisting:
+                        break;
+                    default:
+                        throw new NotSupportedException(option.ToString());
+                }
+            }
+            Directory.CreateDirectory(Path);
+            using (new FileStream(path, FileMode.Create, System.IO.FileAccess.Write)) { }
+            return Task.FromResult<IFile>(new DiskFile(path));
+        }
+    }
+
+    class DiskFile : IFile
+    {
+        public DiskFile(string path)
+        {
+            Path = path;
+            Name = System.IO.Path.GetFileName(path);
+        }
+
+        public string Name { get; }
+        public string Path { get; }
+
+        public Task<Stream> OpenAsync(FileAccess access, CancellationToken ct = default)
+        {
+            ct.ThrowIfCancellationRequested();
+            Stream stream = access == FileAccess.Read
+                ? new FileStream(Path, FileMode.Open, System.IO.FileAccess.Read, FileShare.Read)
+                : new FileStream(Path, FileMode.Open, System.IO.FileAccess.ReadWrite, FileShare.None);
+            return Task.FromResult(stream);
+        }
+
+        public Task DeleteAsync()
+        {
+            if (!File.Exists(Path)) throw new FileNotFoundException("File not found: " + Path, Path);
+            File.Delete(Path);
+            return Task.CompletedTask;
+        }
+    }
+}
