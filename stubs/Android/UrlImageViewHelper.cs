@@ -41,9 +41,11 @@ namespace Koush
 						cache [url] = (bytes, DateTime.UtcNow.AddMilliseconds (cacheDurationMs));
 				}
 				var bitmap = new Bitmap (bytes);
-				imageView.SetImageDrawable (new BitmapDrawable (url, bitmap));
-				AndroidHost.Device.ImageShown (imageView, url, bytes.Length);
-				callback?.OnLoaded (imageView, bitmap, url, fromCache);
+				Android.OS.Looper.MainLooper.Post (_ => {
+					imageView.SetImageDrawable (new BitmapDrawable (url, bitmap));
+					AndroidHost.Device.ImageShown (imageView, url, bytes.Length);
+					callback?.OnLoaded (imageView, bitmap, url, fromCache);
+				}, null);
 			});
 		}
 	}
