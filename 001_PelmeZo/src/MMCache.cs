@@ -166,9 +166,9 @@ namespace PelmeZo
                             if (fileDownloader.DownloadFailed)
                             {
                                 // Thrown before the removal below, so a failed download stays in
-                                // DownloadTasks and later GetFile calls for this url return the
-                                // same failed downloader. The handler is async, so the exception
-                                // does not reach the caller of GetFile.
+                                // DownloadTasks, but the index above already holds this url: later
+                                // GetFile calls answer from the index. The handler is async, so the
+                                // exception does not reach the caller of GetFile.
                                 throw new Exception("Download Task Failed: " + url);
                             }
 

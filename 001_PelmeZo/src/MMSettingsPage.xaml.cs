@@ -70,7 +70,7 @@ namespace PelmeZo
 		{
 			var view = sender as ListView;
 			var setting = view.SelectedItem as MMSetting;
-			// Clearing the selection below selects nothing again.
+			// Clearing SelectedItem below raises ItemSelected again, with no item.
 			if (setting == null)
 				return;
 			// Clearing the selection lets the reader pick the same setting again later.

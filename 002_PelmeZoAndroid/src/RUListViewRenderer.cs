@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using Android.Views;
@@ -15,8 +14,6 @@ namespace PelmeZo.Android
 	/// </summary>
 	public class RUListViewRenderer : ListViewRenderer
 	{
-		INotifyCollectionChanged observedItems;
-
 		protected override void OnElementChanged (ElementChangedEventArgs<Xamarin.Forms.ListView> e)
 		{
 			base.OnElementChanged (e);
@@ -26,7 +23,7 @@ namespace PelmeZo.Android
 				Control.Adapter = new MagazineAdapter (this);
 				// Positions count the header row.
 				Control.ItemClick += (sender, args) => ((Xamarin.Forms.IListViewController)Element).NotifyRowTapped (args.Position - Control.HeaderViewsCount, null);
-				ObserveItems ();
+				ItemsChanged ();
 			}
 		}
 
@@ -35,27 +32,10 @@ namespace PelmeZo.Android
 			base.OnElementPropertyChanged (sender, e);
 
 			if (e.PropertyName == Xamarin.Forms.ListView.ItemsSourceProperty.PropertyName)
-				ObserveItems ();
+				ItemsChanged ();
 		}
 
-		protected override void Dispose (bool disposing)
-		{
-			if (observedItems != null)
-				observedItems.CollectionChanged -= ItemsChanged;
-			base.Dispose (disposing);
-		}
-
-		void ObserveItems ()
-		{
-			if (observedItems != null)
-				observedItems.CollectionChanged -= ItemsChanged;
-			observedItems = Element.ItemsSource as INotifyCollectionChanged;
-			if (observedItems != null)
-				observedItems.CollectionChanged += ItemsChanged;
-			ItemsChanged (null, null);
-		}
-
-		void ItemsChanged (object sender, NotifyCollectionChangedEventArgs e)
+		void ItemsChanged ()
 		{
 			Xamarin.Forms.Device.BeginInvokeOnMainThread (((BaseAdapter)Control.Adapter).NotifyDataSetChanged);
 		}

@@ -13,16 +13,12 @@ namespace Android.App
 		public string Label { get; set; }
 		public bool MainLauncher { get; set; }
 		public string Theme { get; set; }
-		public string Icon { get; set; }
 		public ScreenOrientation ScreenOrientation { get; set; }
-		public ConfigChanges ConfigurationChanges { get; set; }
 	}
 
 	public enum Result
 	{
 		Canceled = 0,
-		FirstUser = 1,
-		Ok = -1,
 	}
 
 	public class Activity : Context
@@ -114,7 +110,6 @@ namespace Android.App
 
 			internal string Title { get; private set; }
 			internal string Message { get; private set; }
-			internal bool Cancelable { get; private set; } = true;
 			internal (string Text, IDialogInterfaceOnClickListener Listener) Neutral { get; private set; }
 
 			public Builder SetTitle (string title)
@@ -129,11 +124,7 @@ namespace Android.App
 				return this;
 			}
 
-			public Builder SetCancelable (bool cancelable)
-			{
-				Cancelable = cancelable;
-				return this;
-			}
+			public Builder SetCancelable (bool cancelable) => this;
 
 			public Builder SetNeutralButton (string text, IDialogInterfaceOnClickListener listener)
 			{

@@ -27,7 +27,6 @@ namespace Android.Content
 	public enum ActivityFlags
 	{
 		NoHistory = 0x40000000,
-		NewTask = 0x10000000,
 	}
 
 	public class Intent : Java.Lang.Object
@@ -56,8 +55,6 @@ namespace Android.Content
 
 		public string Type { get; private set; }
 
-		public ActivityFlags Flags { get; private set; }
-
 		public Intent PutExtra (string name, string value)
 		{
 			extras [name] = value;
@@ -81,18 +78,13 @@ namespace Android.Content
 			return this;
 		}
 
-		public Intent SetFlags (ActivityFlags flags)
-		{
-			Flags = flags;
-			return this;
-		}
+		public Intent SetFlags (ActivityFlags flags) => this;
 
 		public override string ToString () => ActivityType != null ? ActivityType.FullName : $"{Action} {Data} {Type}".Trim ();
 	}
 
 	public interface IDialogInterface
 	{
-		void Dismiss ();
 	}
 
 	public interface IDialogInterfaceOnClickListener
@@ -105,16 +97,7 @@ namespace Android.Content.PM
 {
 	public enum ScreenOrientation
 	{
-		Unspecified = -1,
-		Landscape = 0,
 		Portrait = 1,
-	}
-
-	[Flags]
-	public enum ConfigChanges
-	{
-		Orientation = 0x80,
-		ScreenSize = 0x400,
 	}
 }
 
@@ -141,8 +124,6 @@ namespace Android.Net
 		public string Path { get; }
 
 		public static Uri FromFile (Java.IO.File file) => new Uri (new System.Uri (file.AbsolutePath).AbsoluteUri, file.AbsolutePath);
-
-		public static Uri Parse (string text) => new Uri (text, new System.Uri (text).AbsolutePath);
 
 		public override string ToString () => text;
 	}

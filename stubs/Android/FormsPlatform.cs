@@ -90,21 +90,16 @@ namespace Xamarin.Forms.Platform.Android
 
 	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
 	{
-		public ElementChangedEventArgs (TElement oldElement, TElement newElement)
+		public ElementChangedEventArgs (TElement newElement)
 		{
-			OldElement = oldElement;
 			NewElement = newElement;
 		}
-
-		public TElement OldElement { get; }
 
 		public TElement NewElement { get; }
 	}
 
 	public interface IVisualElementRenderer : IRegisterable, IDisposable
 	{
-		VisualElement Element { get; }
-
 		/// <summary>The native view a person sees: the renderer's control, or the renderer itself.</summary>
 		AView View { get; }
 
@@ -118,13 +113,7 @@ namespace Xamarin.Forms.Platform.Android
 		{
 		}
 
-		protected VisualElementRenderer (Context context) : base (context)
-		{
-		}
-
 		public TElement Element { get; private set; }
-
-		VisualElement IVisualElementRenderer.Element => Element;
 
 		public virtual AView View => this;
 
@@ -136,7 +125,7 @@ namespace Xamarin.Forms.Platform.Android
 			Element = (TElement)element;
 			if (Element != null)
 				Element.PropertyChanged += OnElementPropertyChanged;
-			OnElementChanged (new ElementChangedEventArgs<TElement> (old, Element));
+			OnElementChanged (new ElementChangedEventArgs<TElement> (Element));
 		}
 
 		protected virtual void OnElementChanged (ElementChangedEventArgs<TElement> e)
@@ -157,14 +146,6 @@ namespace Xamarin.Forms.Platform.Android
 
 	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : AView
 	{
-		protected ViewRenderer ()
-		{
-		}
-
-		protected ViewRenderer (Context context) : base (context)
-		{
-		}
-
 		public TNativeView Control { get; private set; }
 
 		public override AView View => (AView)Control ?? this;
@@ -174,20 +155,6 @@ namespace Xamarin.Forms.Platform.Android
 			Control = control;
 			RemoveAllViews ();
 			AddView (control);
-		}
-
-		protected override void OnElementChanged (ElementChangedEventArgs<TView> e)
-		{
-			base.OnElementChanged (e);
-			if (Control != null && e.NewElement != null)
-				Control.Enabled = e.NewElement.IsEnabled;
-		}
-
-		protected override void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e)
-		{
-			base.OnElementPropertyChanged (sender, e);
-			if (Control != null && e.PropertyName == VisualElement.IsEnabledProperty.PropertyName)
-				Control.Enabled = Element.IsEnabled;
 		}
 	}
 

@@ -35,8 +35,6 @@ namespace Android.Graphics
 
 		public static Color Black => new Color (unchecked ((int)0xFF000000));
 		public static Color Gray => new Color (unchecked ((int)0xFF888888));
-		public static Color White => new Color (unchecked ((int)0xFFFFFFFF));
-		public static Color Transparent => new Color (0);
 
 		/// <summary>Reads "#RRGGBB" or "#AARRGGBB", as Android's Color.parseColor.</summary>
 		public static int ParseArgb (string text)
@@ -56,29 +54,24 @@ namespace Android.Graphics
 	public enum TypefaceStyle
 	{
 		Normal = 0,
-		Bold = 1,
-		Italic = 2,
-		BoldItalic = 3,
 	}
 
 	public class Typeface : Java.Lang.Object
 	{
-		Typeface (string assetPath, int length)
+		Typeface (string assetPath)
 		{
 			AssetPath = assetPath;
-			Length = length;
 		}
 
 		/// <summary>The asset the font was loaded from (stand-in only: what the screen's text is drawn with).</summary>
 		public string AssetPath { get; }
 
-		public int Length { get; }
-
 		/// <summary>Reads the font from the app's Assets folder; a missing asset throws as on Android.</summary>
 		public static Typeface CreateFromAsset (AssetManager mgr, string path)
 		{
 			try {
-				return new Typeface (path, mgr.Read (path).Length);
+				mgr.Read (path);
+				return new Typeface (path);
 			} catch (FileNotFoundException) {
 				throw new Java.Lang.RuntimeException ("Font asset not found " + path);
 			}
@@ -89,12 +82,6 @@ namespace Android.Graphics
 
 	public class Bitmap : Java.Lang.Object
 	{
-		internal Bitmap (byte [] bytes)
-		{
-			Bytes = bytes;
-		}
-
-		public byte [] Bytes { get; }
 	}
 }
 
@@ -102,22 +89,16 @@ namespace Android.Graphics.Drawables
 {
 	public class Drawable : Java.Lang.Object
 	{
-		internal Drawable (string name, byte [] bytes)
+		internal Drawable (string name)
 		{
 			Name = name;
-			Bytes = bytes;
 		}
 
 		/// <summary>The resource name, or the address the image came from.</summary>
 		public string Name { get; }
 
-		public byte [] Bytes { get; }
-
-		public Rect Bounds { get; private set; }
-
 		public void SetBounds (int left, int top, int right, int bottom)
 		{
-			Bounds = new Rect (left, top, right, bottom);
 		}
 
 		public override string ToString () => Name;
@@ -125,30 +106,8 @@ namespace Android.Graphics.Drawables
 
 	public class BitmapDrawable : Drawable
 	{
-		public BitmapDrawable (string source, Bitmap bitmap) : base (source, bitmap.Bytes)
+		public BitmapDrawable (string source) : base (source)
 		{
-			Bitmap = bitmap;
 		}
-
-		public Bitmap Bitmap { get; }
-	}
-}
-
-namespace Android.Graphics
-{
-	public struct Rect
-	{
-		public Rect (int left, int top, int right, int bottom)
-		{
-			Left = left;
-			Top = top;
-			Right = right;
-			Bottom = bottom;
-		}
-
-		public int Left { get; }
-		public int Top { get; }
-		public int Right { get; }
-		public int Bottom { get; }
 	}
 }

@@ -1,5 +1,4 @@
 // Stands in for Xamarin.InAppBilling (Google Play billing): a store that knows no products and no purchases unless a test's own call adds them.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -13,29 +12,21 @@ namespace Xamarin.InAppBilling
 	{
 		public string ProductId { get; set; }
 		public string Title { get; set; }
-		public string Description { get; set; }
 		public string Price { get; set; }
-		public string Type { get; set; }
 	}
 
 	public class Purchase
 	{
 		public string ProductId { get; set; }
-		public string OrderId { get; set; }
-		public string PurchaseToken { get; set; }
 	}
 
 	public static class ItemType
 	{
 		public const string InApp = "inapp";
-		public const string Subscription = "subs";
 	}
 
 	public enum InAppBillingErrorType
 	{
-		Unknown,
-		BillingNotSupported,
-		SubscriptionsNotSupported,
 	}
 
 	public delegate void OnConnectedDelegate ();
@@ -57,7 +48,7 @@ namespace Xamarin.InAppBilling
 		public static void AddProduct (string productId, string title, string price)
 		{
 			lock (products)
-				products.Add (new Product { ProductId = productId, Title = title, Price = price, Type = ItemType.InApp });
+				products.Add (new Product { ProductId = productId, Title = title, Price = price });
 		}
 
 		/// <summary>The account owns that product: restore lists it, and buying it succeeds.</summary>
@@ -84,7 +75,7 @@ namespace Xamarin.InAppBilling
 		internal static IList<Purchase> Purchases ()
 		{
 			lock (products)
-				return purchases.Select (id => new Purchase { ProductId = id, OrderId = "standin." + id }).ToList ();
+				return purchases.Select (id => new Purchase { ProductId = id }).ToList ();
 		}
 	}
 

@@ -54,8 +54,6 @@ namespace Java.Util
 		/// <summary>The device's locale, as Java writes it ("fr_BE"); set through AndroidHost.Device.Locale.</summary>
 		public static Locale Default => new Locale (AndroidHost.Device.Locale.Replace ('-', '_'));
 
-		public string Language => name.Split ('_') [0];
-
 		public override string ToString () => name;
 	}
 }

@@ -146,13 +146,11 @@ namespace Xamarin.Forms.Platform.Android
 	sealed class AppPlatform
 	{
 		readonly Application application;
-		readonly Context context;
 		readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer> ();
 		Page shown;
 
 		internal AppPlatform (Context context, Application application)
 		{
-			this.context = context;
 			this.application = application;
 			MessagingCenter.Subscribe<Page, AlertArguments> (this, Page.AlertSignalName, OnAlert);
 			application.ModalPushed += OnModalPushed;
@@ -278,8 +276,7 @@ namespace Xamarin.Forms.Platform.Android
 					return;
 				renderers [element] = null;
 			}
-			var renderer = (IVisualElementRenderer)(type.GetConstructor (new [] { typeof (Context) }) != null
-				? Activator.CreateInstance (type, context) : Activator.CreateInstance (type));
+			var renderer = (IVisualElementRenderer)Activator.CreateInstance (type);
 			lock (renderers)
 				renderers [element] = renderer;
 			renderer.SetElement ((VisualElement)element);

@@ -88,7 +88,7 @@ namespace Android.Content.Res
 			var file = folder.Exists ? folder.GetDirectories ("drawable*").SelectMany (d => d.GetFiles ()).FirstOrDefault (f => Path.GetFileNameWithoutExtension (f.Name) == name) : null;
 			if (file == null)
 				throw new NotFoundException ($"Resource ID #0x{id:x} ({name}) has no file under Resources/drawable");
-			return new Drawable (name, File.ReadAllBytes (file.FullName));
+			return new Drawable (name);
 		}
 
 		public class Theme : Java.Lang.Object

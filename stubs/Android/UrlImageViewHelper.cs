@@ -40,9 +40,9 @@ namespace Koush
 					lock (cache)
 						cache [url] = (bytes, DateTime.UtcNow.AddMilliseconds (cacheDurationMs));
 				}
-				var bitmap = new Bitmap (bytes);
+				var bitmap = new Bitmap ();
 				Android.OS.Looper.MainLooper.Post (_ => {
-					imageView.SetImageDrawable (new BitmapDrawable (url, bitmap));
+					imageView.SetImageDrawable (new BitmapDrawable (url));
 					AndroidHost.Device.ImageShown (imageView, url, bytes.Length);
 					callback?.OnLoaded (imageView, bitmap, url, fromCache);
 				}, null);

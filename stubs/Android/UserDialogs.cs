@@ -1,6 +1,5 @@
 // Stands in for the Android side of Acr.XamForms.UserDialogs and for AndroidHUD's loading indicator.
 using System.Threading.Tasks;
-using Acr.XamForms.UserDialogs;
 using Android.Content;
 
 [assembly: Xamarin.Forms.Dependency (typeof (Acr.XamForms.UserDialogs.Droid.UserDialogService))]

@@ -17,7 +17,6 @@ namespace Android.Views
 	{
 		Visible = 0,
 		Invisible = 4,
-		Gone = 8,
 	}
 
 	public class View : Java.Lang.Object
@@ -55,22 +54,14 @@ namespace Android.Views
 
 		public ViewStates Visibility { get; set; }
 
-		public virtual bool Enabled { get; set; } = true;
-
-		public Drawable Background { get; private set; }
-
-		public Animation Animation { get; private set; }
-
 		public event EventHandler Click;
 
 		public void SetBackgroundDrawable (Drawable drawable)
 		{
-			Background = drawable;
 		}
 
 		public void StartAnimation (Animation animation)
 		{
-			Animation = animation;
 		}
 
 		/// <summary>A tap on the view, as a person does it.</summary>
@@ -114,12 +105,6 @@ namespace Android.Views
 			SetChildren (children.Concat (new [] { child }));
 		}
 
-		public void RemoveView (View child)
-		{
-			SetChildren (children.Where (c => c != child));
-			child.Parent = null;
-		}
-
 		public void RemoveAllViews ()
 		{
 			SetChildren (new View [0]);
@@ -142,27 +127,19 @@ namespace Android.Views
 	public enum MotionEventActions
 	{
 		Down = 0,
-		Up = 1,
 		Move = 2,
-		Cancel = 3,
 	}
 
 	public class MotionEvent : Java.Lang.Object
 	{
-		MotionEvent (MotionEventActions action, float x, float y)
+		MotionEvent (MotionEventActions action)
 		{
 			Action = action;
-			X = x;
-			Y = y;
 		}
 
 		public MotionEventActions Action { get; }
 
-		public float X { get; }
-
-		public float Y { get; }
-
-		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) => new MotionEvent (action, x, y);
+		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) => new MotionEvent (action);
 	}
 
 	public class InflateException : Exception
@@ -254,12 +231,6 @@ namespace Android.Views.Animations
 	{
 		public AlphaAnimation (float fromAlpha, float toAlpha)
 		{
-			FromAlpha = fromAlpha;
-			ToAlpha = toAlpha;
 		}
-
-		public float FromAlpha { get; }
-
-		public float ToAlpha { get; }
 	}
 }

@@ -25,8 +25,6 @@ namespace Android.Widget
 
 	public class TextView : View
 	{
-		Drawable [] compoundDrawables = new Drawable [4];
-
 		public TextView (Context context) : base (context)
 		{
 		}
@@ -47,14 +45,11 @@ namespace Android.Widget
 
 		public Typeface Typeface { get; private set; }
 
-		public TypefaceStyle TypefaceStyle { get; private set; }
-
 		public Color CurrentTextColor { get; private set; } = Color.Black;
 
 		public void SetTypeface (Typeface tf, TypefaceStyle style)
 		{
 			Typeface = tf;
-			TypefaceStyle = style;
 		}
 
 		public void SetTextColor (Color color)
@@ -64,10 +59,7 @@ namespace Android.Widget
 
 		public void SetCompoundDrawablesRelative (Drawable start, Drawable top, Drawable end, Drawable bottom)
 		{
-			compoundDrawables = new [] { start, top, end, bottom };
 		}
-
-		public Drawable [] GetCompoundDrawablesRelative () => compoundDrawables.ToArray ();
 
 		public override string ToString () => Text;
 	}
@@ -85,10 +77,6 @@ namespace Android.Widget
 
 	public class EditText : TextView
 	{
-		public EditText (Context context) : base (context)
-		{
-		}
-
 		public EditText (Context context, IAttributeSet attrs) : base (context, attrs)
 		{
 		}
@@ -170,10 +158,6 @@ namespace Android.Widget
 
 	public class ImageView : View
 	{
-		public ImageView (Context context) : base (context)
-		{
-		}
-
 		/// <summary>Reads android:src, which must name a drawable that exists.</summary>
 		public ImageView (Context context, IAttributeSet attrs) : base (context, attrs)
 		{
@@ -233,18 +217,12 @@ namespace Android.Widget
 	{
 		public class ItemClickEventArgs : EventArgs
 		{
-			public ItemClickEventArgs (AdapterView parent, View view, int position, long id)
+			public ItemClickEventArgs (int position)
 			{
-				Parent = parent;
-				View = view;
 				Position = position;
-				Id = id;
 			}
 
-			public AdapterView Parent { get; }
-			public View View { get; }
 			public int Position { get; }
-			public long Id { get; }
 		}
 
 		public AdapterView (Context context) : base (context)
@@ -258,7 +236,7 @@ namespace Android.Widget
 		{
 			if (ItemClick == null)
 				return false;
-			ItemClick (this, new ItemClickEventArgs (this, view, position, id));
+			ItemClick (this, new ItemClickEventArgs (position));
 			return true;
 		}
 	}

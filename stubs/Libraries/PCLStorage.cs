@@ -6,9 +6,9 @@ using System.Threading.Tasks;
 
 namespace PCLStorage
 {
-    public enum ExistenceCheckResult { NotFound, FileExists, FolderExists }
+    public enum ExistenceCheckResult { NotFound, FileExists }
 
-    public enum CreationCollisionOption { GenerateUniqueName, ReplaceExisting, FailIfExists, OpenIfExists }
+    public enum CreationCollisionOption { ReplaceExisting }
 
     public enum FileAccess { Read, ReadAndWrite }
 
@@ -20,7 +20,6 @@ namespace PCLStorage
 
     public interface IFolder
     {
-        string Name { get; }
         string Path { get; }
         Task<ExistenceCheckResult> CheckExistsAsync(string name);
         Task<IFile> GetFileAsync(string name);
@@ -29,7 +28,6 @@ namespace PCLStorage
 
     public interface IFile
     {
-        string Name { get; }
         string Path { get; }
         Task<Stream> OpenAsync(FileAccess access, CancellationToken ct = default);
         Task DeleteAsync();
@@ -61,10 +59,8 @@ namespace PCLStorage
         public DiskFolder(string path)
         {
             Path = System.IO.Path.GetFullPath(path);
-            Name = System.IO.Path.GetFileName(Path.TrimEnd(System.IO.Path.DirectorySeparatorChar));
         }
 
-        public string Name { get; }
         public string Path { get; }
 
         string Child(string name) => System.IO.Path.Combine(Path, name);
@@ -73,7 +69,6 @@ namespace PCLStorage
         {
             string path = Child(name);
             if (File.Exists(path)) return Task.FromResult(ExistenceCheckResult.FileExists);
-            if (Directory.Exists(path)) return Task.FromResult(ExistenceCheckResult.FolderExists);
             return Task.FromResult(ExistenceCheckResult.NotFound);
         }
 
@@ -87,20 +82,6 @@ namespace PCLStorage
         public Task<IFile> CreateFileAsync(string name, CreationCollisionOption option)
         {
             string path = Child(name);
-            if (File.Exists(path))
-            {
-                switch (option)
-                {
-                    case CreationCollisionOption.OpenIfExists:
-                        return Task.FromResult<IFile>(new DiskFile(path));
-                    case CreationCollisionOption.FailIfExists:
-                        throw new IOException("File already exists: " + path);
-                    case CreationCollisionOption.ReplaceExisting:
-                        break;
-                    default:
-                        throw new NotSupportedException(option.ToString());
-                }
-            }
             Directory.CreateDirectory(Path);
             using (new FileStream(path, FileMode.Create, System.IO.FileAccess.Write)) { }
             return Task.FromResult<IFile>(new DiskFile(path));
@@ -112,10 +93,8 @@ namespace PCLStorage
         public DiskFile(string path)
         {
             Path = path;
-            Name = System.IO.Path.GetFileName(path);
         }
 
-        public string Name { get; }
         public string Path { get; }
 
         public Task<Stream> OpenAsync(FileAccess access, CancellationToken ct = default)

@@ -33,11 +33,8 @@ namespace SQLite.Net
 
         public SQLiteConnection(ISQLitePlatform platform, string databasePath)
         {
-            Platform = platform ?? throw new ArgumentNullException(nameof(platform));
             inner = new SQLite.SQLiteConnection(databasePath);
         }
-
-        public ISQLitePlatform Platform { get; }
 
         // sqlite-net takes a primary key only from its own attribute, so the column carrying
         // SQLite.Net's [PrimaryKey] is marked as the key in sqlite-net's mapping here.
