@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Android.Views;
 using Android.Widget;
 using PelmeZo.Android;
@@ -107,8 +108,11 @@ namespace PelmeZo.Tests
 			var list = OpenList ();
 			var header = NativeList (list).GetChildAt (0);
 
+			var weekly = Rows (list);
 			header.FindViewById<RadioButton> (PelmeZo.Android.Resource.Id.quaterlyRadioButton).PerformClick ();
 			Wait (() => Titles (list).SequenceEqual (new[] { "Ecrans Trimestre 3" }), "the quarterly rows");
+			var logoutHandlers = (EventHandler)typeof (User).GetField ("OnUserLogout", BindingFlags.NonPublic | BindingFlags.Static).GetValue (null);
+			Assert.DoesNotContain (weekly [1], logoutHandlers.GetInvocationList ().Select (h => h.Target));
 
 			header.FindViewById<RadioButton> (PelmeZo.Android.Resource.Id.weeklyRadioButton).PerformClick ();
 			Wait (() => Titles (list).SequenceEqual (new[] { "Pelmeni Hebdo 12", "Atelier Hebdo 13" }), "the weekly rows");
@@ -137,6 +141,16 @@ namespace PelmeZo.Tests
 			Device.Pause ();
 			Device.Resume ();
 			Wait (() => banner.NewsBannerViewModel.NewsCollection != before, "the news to reload");
+
+			var shown = banner.NewsBannerViewModel.NewsCollection;
+			var unreadable = Directory.CreateDirectory (Path.Combine (Home, "unreadable-news")).FullName;
+			File.WriteAllText (Path.Combine (unreadable, "news.json"), "{}");
+			using (var publisher = PublisherServer.Start (unreadable)) {
+				Settings.WebEndPointSettings = publisher.BaseUrl;
+				Device.Pause ();
+				Device.Resume ();
+				Assert.False (Device.WaitFor (() => banner.NewsBannerViewModel.NewsCollection != shown, 1000));
+			}
 		}
 
 		[Fact]
@@ -202,6 +216,7 @@ namespace PelmeZo.Tests
 			LogIn (detail, "anna@example.com", "pelmeni1");
 			Wait (() => Named<Label> (detail, "UserNameLabel").Text == "Anna Peeters", "the member's name");
 			Assert.Equal ("anna@example.com", User.CurrentUser ().Email);
+			Assert.Null (User.CurrentUser ().Password);
 			Assert.True (detail.ViewModel.IsReadable);
 		}
 
@@ -346,6 +361,8 @@ namespace PelmeZo.Tests
 			Assert.Equal (18, text.TextSize);
 			Assert.Equal (unchecked ((int)0xFFFF0000), text.CurrentTextColor.ToArgb ());
 			Assert.Throws<Java.Lang.RuntimeException> (() => new MMTextView (context, new AttributeSet (("app:text_font_name", "Missing"))));
+			var plain = new MMTextView (context, new AttributeSet (("app:text_font_name", "DroidSans")));
+			Assert.Equal ((10f, unchecked ((int)0xFF000000)), (plain.TextSize, plain.CurrentTextColor.ToArgb ()));
 
 			Assert.Equal ("DroidSans-Bold.ttf", new MMButton (context, null).Typeface.AssetPath);
 			var edit = new MMEditText (context, null);

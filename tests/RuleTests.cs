@@ -95,6 +95,7 @@ namespace PelmeZo.Tests
 			var missing = (MMFileDownloader)cache.GetFile (server.BaseUrl + "/pdf/missing.pdf");
 			Assert.ThrowsAny<HttpRequestException> (() => missing.DownloadFileAsync ().GetAwaiter ().GetResult ());
 			Assert.True (missing.DownloadFailed);
+			Assert.Null (cache.PathToFileAsync (missing.Url).Result);
 			Assert.NotEqual (DownloadStatus.Complete, cache.GetFile (missing.Url).Progress.Status);
 
 			cache.PurgeCacheAsync ().Wait ();

@@ -152,6 +152,15 @@ namespace PelmeZo
                         // if we don't know about this task, then get out of here
                         if (DownloadTasks.ContainsKey(url))
                         {
+                            // verify file downloaded okay, if not, leave it unindexed
+                            if (fileDownloader.DownloadFailed)
+                            {
+                                // A failed download stays in DownloadTasks, as one whose request
+                                // threw, so a retry reuses it. Nothing is thrown: this handler is
+                                // async void.
+                                return;
+                            }
+
                             // convert the single file to XML
                             SharpSerializer serializer = new SharpSerializer();
 
@@ -161,16 +170,6 @@ namespace PelmeZo
                                 CacheIndex[url] = fileDownloader.FileName;
                                 await SaveCacheIndexAsync(serializer);
                             }// AsyncLock is released on the shared resource
-
-                            // verify file downloaded okay, if not, throw error...
-                            if (fileDownloader.DownloadFailed)
-                            {
-                                // Thrown before the removal below, so a failed download stays in
-                                // DownloadTasks, but the index above already holds this url: later
-                                // GetFile calls answer from the index. The handler is async, so the
-                                // exception does not reach the caller of GetFile.
-                                throw new Exception("Download Task Failed: " + url);
-                            }
 
                             // remove this one from the download tasks and add it to the completed tasks
                             DownloadTasks.Remove(url);

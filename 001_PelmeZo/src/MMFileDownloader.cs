@@ -131,9 +131,8 @@ namespace PelmeZo
 
         public async Task DownloadFileAsync()
         {
-            // The target file is created with ReplaceExisting before the request is sent, so any
-            // cached copy is discarded even if the download then fails, leaving an empty or
-            // partial file.
+            // The body goes to a temporary file that replaces the cached copy only once it is
+            // complete, so a failed download leaves the cached file as it was.
             DownloadFailed = true;
             Progress.Reset();
             Progress.Status = DownloadStatus.InProgress;
@@ -147,8 +146,7 @@ namespace PelmeZo
             {
                 using (var response = await client.GetAsync(Url))
                 {
-                    // Throws on a non-success status, after the cache file has already been
-                    // truncated.
+                    // Throws on a non-success status; only the temporary file has been created.
                     response.EnsureSuccessStatusCode();
 
                     var content = response.Content;
@@ -186,6 +184,8 @@ namespace PelmeZo
                 }
             }
 
+            await file.RenameAsync(FileName, NameCollisionOption.ReplaceExisting);
+
             DownloadFailed = false;
             Progress.DownloadPercentage = 100;
             Progress.Status = DownloadStatus.Complete;
@@ -198,7 +198,7 @@ namespace PelmeZo
         async Task<IFile> CreateFileForMagazine()
         {
             var directory = CacheLocation();
-            var file = await directory.CreateFileAsync(FileName, CreationCollisionOption.ReplaceExisting);
+            var file = await directory.CreateFileAsync(FileName + ".part", CreationCollisionOption.ReplaceExisting);
 
             return file;
         }

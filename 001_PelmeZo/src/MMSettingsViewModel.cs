@@ -38,6 +38,10 @@ namespace PelmeZo
             this.AddSetting (emptyCache, nextIndex++);
             this.AddSetting (changeLanguage, nextIndex++);
             this.AddSetting (about, nextIndex++);
+            // A row left over from a longer list (signed out since) goes.
+            while (this.Settings.Count > nextIndex) {
+                this.Settings.RemoveAt (nextIndex);
+            }
         }
 
         /// <summary>
@@ -108,13 +112,21 @@ namespace PelmeZo
         {
             IStore store = DependencyService.Get<IStore>();
             // The result arrives through these events, not through the method's return, so the
-            // handlers are attached before RestorePurchases is called.
-            store.OnPurchasesRestoredSucceed += (sender, eventArgs) => {
+            // handlers are attached before RestorePurchases is called. The first result detaches
+            // both, so a later restore alerts once.
+            PurchasesRestoredEventHandler succeed = null, failed = null;
+            succeed = (sender, eventArgs) => {
+                store.OnPurchasesRestoredSucceed -= succeed;
+                store.OnPurchasesRestoredFailed -= failed;
                 var dialogService = DependencyService.Get<IUserDialogService>();
                 dialogService.AlertAsync(AppResources.RestorePurchaseSucceedMessage, null, "OK");};
-            store.OnPurchasesRestoredFailed += (sender, eventArgs) => {
+            failed = (sender, eventArgs) => {
+                store.OnPurchasesRestoredSucceed -= succeed;
+                store.OnPurchasesRestoredFailed -= failed;
                 var dialogService = DependencyService.Get<IUserDialogService>();
                 dialogService.AlertAsync(AppResources.RestorePurchaseFailedMessage, null, "OK");};
+            store.OnPurchasesRestoredSucceed += succeed;
+            store.OnPurchasesRestoredFailed += failed;
             store.RestorePurchases();
         }
 

@@ -314,13 +314,13 @@ namespace PelmeZo
 
         }
         /// <summary>
-        /// Rebuilds the roll from scratch and resets to the first headline. The roll's own
-        /// translation is left as it was, so after a reload the view can sit on a different
-        /// headline than the index.
+        /// Rebuilds the roll from scratch and resets to the first headline, moving the roll back
+        /// to it.
         /// </summary>
         void DisplayNews()
         {
             currentNewsIndex = 0;
+            TitleRoll.TranslationY = 0;
             TitleRoll.Children.Clear();
 
             foreach (News news in NewsBannerViewModel.NewsCollection)

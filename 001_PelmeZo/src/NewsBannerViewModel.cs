@@ -28,7 +28,15 @@ namespace PelmeZo
 			MessagingCenter.Subscribe<MMLanguageSelectionPage>(this, MMLanguageSelectionPage.LanguageChangedEventName, PopulateNewsCollection);
             MessagingCenter.Subscribe<string>(this, MMConstants.MessagingOnResumeKey, async (sender) =>
             {
-                await LoadNewsAsync();
+                // A failing data source keeps the previous list; nothing may escape this async
+                // handler.
+                try
+                {
+                    await LoadNewsAsync();
+                }
+                catch (Exception)
+                {
+                }
             });
 
             DataSource = Factory.GetInstanceDataSource();

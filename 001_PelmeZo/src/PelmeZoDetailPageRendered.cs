@@ -17,7 +17,6 @@ namespace PelmeZo
 		public PelmeZoDetailPageRendered (MMDetailPageViewModel detailPageViewModel)
 		{
 			NavigationPage.SetBackButtonTitle (this, string.Empty);
-			MessagingCenter.Subscribe<MMLanguageSelectionPage> (this, MMLanguageSelectionPage.LanguageChangedEventName, (page) => OnChangeLanguage(), null);
 			ViewModel = detailPageViewModel;
 			InitializeComponent ();
 
@@ -98,6 +97,8 @@ namespace PelmeZo
 		protected override void OnAppearing ()
 		{
 			base.OnAppearing ();
+			// Listens for language changes only while shown, so a closed page is not kept subscribed.
+			MessagingCenter.Subscribe<MMLanguageSelectionPage> (this, MMLanguageSelectionPage.LanguageChangedEventName, (page) => OnChangeLanguage(), null);
 			// Turned back on here because the view button disables itself when tapped and stays
 			// off until the page shows again.
 			ViewButton.IsEnabled = true;
@@ -190,7 +191,7 @@ namespace PelmeZo
 			// The second preview sits in the next grid column, so its start is shifted by the
 			// first preview's width plus the column spacing.
 			if (currentImage == Preview2) {
-				PreviewGridOffset = PreviewGrid.X + Preview1Container.X + currentImage.X + 1 + Preview1.Width + PreviewGrid.ColumnSpacing + 1;
+				PreviewGridOffset = Preview1.Width + PreviewGrid.ColumnSpacing + 1;
 			}
 
 			// Places the copy exactly over the tapped preview in root-layout coordinates,
@@ -256,6 +257,7 @@ namespace PelmeZo
 		protected override void OnDisappearing ()
 		{
 			base.OnDisappearing ();
+			MessagingCenter.Unsubscribe<MMLanguageSelectionPage> (this, MMLanguageSelectionPage.LanguageChangedEventName);
 			this.ProgressView.Pause ();
 
 		}

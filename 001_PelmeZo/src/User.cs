@@ -70,6 +70,7 @@ namespace PelmeZo
 			}
         }
 
+        [Ignore]
         public string Password
         {
             get { return m_Password; }

@@ -33,6 +33,10 @@ namespace PelmeZo.Android
 		  
             base.OnElementChanged (e);
 
+            // Detached: there is no element to style.
+            if (e.NewElement == null)
+                return;
+
             var button = Control;
 
             // The asset file name is ButtonFont plus ".ttf", so ButtonFont must name a bundled

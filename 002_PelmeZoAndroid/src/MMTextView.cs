@@ -17,8 +17,8 @@ namespace PelmeZo.Android
 	public class MMTextView : TextView
 	{
 		public string TextFontName;
-		public int TextFontSize;
-		public global::Android.Graphics.Color TextFontColor;
+		public int TextFontSize = 10;
+		public global::Android.Graphics.Color TextFontColor = global::Android.Graphics.Color.Black;
 
 		/// <summary>
 		/// Reads font name, size and colour from layout attributes and applies them once, at
@@ -45,7 +45,7 @@ namespace PelmeZo.Android
 						TextFontColor = attributes.GetColor (attributeIndex, (int)global::Android.Graphics.Color.Black);
 						break;
 					default:
-							System.Console.WriteLine ("TAG", "Unknown attribute : {0}"+attributeIndex);
+							System.Console.WriteLine ("TAG: Unknown attribute : {0}", attributeIndex);
 						break;
 					}
 				}

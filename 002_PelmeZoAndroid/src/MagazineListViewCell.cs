@@ -86,7 +86,8 @@ namespace PelmeZo.Android {
                 // it is added; this keeps at most one logout handler on the cell.
                 User.OnUserLogout += UserLoggedOut;
 
-                // Listen for updates from the MMCache
+                // Listen for updates from the MMCache, once whatever the number of binds
+                Xamarin.Forms.MessagingCenter.Unsubscribe<MMCache, string>(this, MMConstants.MessagingFileDownloaded);
                 Xamarin.Forms.MessagingCenter.Subscribe<MMCache, string>(this, MMConstants.MessagingFileDownloaded, (sender, url) => {
                     // Magazine is read when the message arrives rather than captured, so a reused
                     // cell refreshes only for the issue it shows now.
@@ -100,6 +101,7 @@ namespace PelmeZo.Android {
                 });
 
                 // Listen for the MMCache being emptied
+                Xamarin.Forms.MessagingCenter.Unsubscribe<MMCache>(this, MMConstants.MessagingCachePurged);
                 Xamarin.Forms.MessagingCenter.Subscribe<MMCache>(this, MMConstants.MessagingCachePurged, (sender) => {
                     UpdateDowloadedStatus().ContinueWith( delegate{});
                 });
@@ -107,6 +109,25 @@ namespace PelmeZo.Android {
                 LoadImage();
                 UpdateDowloadedStatus().ContinueWith( delegate{});
             }
+        }
+
+        /// <summary>
+        /// Back on the screen: listen for logout again
+        /// </summary>
+        protected override void OnAttachedToWindow ()
+        {
+            base.OnAttachedToWindow ();
+            User.OnUserLogout -= UserLoggedOut;
+            User.OnUserLogout += UserLoggedOut;
+        }
+
+        /// <summary>
+        /// Off the screen, as when the list discards the cell: the static event must not keep it
+        /// </summary>
+        protected override void OnDetachedFromWindow ()
+        {
+            User.OnUserLogout -= UserLoggedOut;
+            base.OnDetachedFromWindow ();
         }
 
         /// <summary>

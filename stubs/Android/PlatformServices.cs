@@ -280,6 +280,7 @@ namespace Xamarin.Forms.Platform.Android
 			lock (renderers)
 				renderers [element] = renderer;
 			renderer.SetElement ((VisualElement)element);
+			renderer.View.SetAttachedToWindow (true);
 		}
 
 		void Unrender (Element element)
@@ -292,6 +293,7 @@ namespace Xamarin.Forms.Platform.Android
 					return;
 				renderers.Remove (element);
 			}
+			renderer?.View.SetAttachedToWindow (false);
 			renderer?.Dispose ();
 		}
 

@@ -75,6 +75,28 @@ namespace Android.Views
 
 		public virtual bool OnTouchEvent (MotionEvent e) => false;
 
+		internal bool IsAttachedToWindow { get; private set; }
+
+		protected virtual void OnAttachedToWindow ()
+		{
+		}
+
+		protected virtual void OnDetachedFromWindow ()
+		{
+		}
+
+		/// <summary>The view goes onto the screen's window or leaves it, with its children.</summary>
+		internal virtual void SetAttachedToWindow (bool attached)
+		{
+			if (IsAttachedToWindow == attached)
+				return;
+			IsAttachedToWindow = attached;
+			if (attached)
+				OnAttachedToWindow ();
+			else
+				OnDetachedFromWindow ();
+		}
+
 		public View FindViewById (int id) => Find (id);
 
 		public T FindViewById<T> (int id) where T : View => (T)Find (id);
@@ -116,7 +138,19 @@ namespace Android.Views
 			var list = views.ToList ();
 			foreach (var child in list)
 				child.Parent = this;
+			var removed = children.Except (list).ToList ();
 			children = list;
+			foreach (var child in removed)
+				child.SetAttachedToWindow (false);
+			foreach (var child in list)
+				child.SetAttachedToWindow (IsAttachedToWindow);
+		}
+
+		internal override void SetAttachedToWindow (bool attached)
+		{
+			base.SetAttachedToWindow (attached);
+			foreach (var child in children)
+				child.SetAttachedToWindow (attached);
 		}
 
 		public virtual bool OnInterceptTouchEvent (MotionEvent e) => false;

@@ -10,6 +10,8 @@ namespace PCLStorage
 
     public enum CreationCollisionOption { ReplaceExisting }
 
+    public enum NameCollisionOption { ReplaceExisting }
+
     public enum FileAccess { Read, ReadAndWrite }
 
     public interface IFileSystem
@@ -31,6 +33,7 @@ namespace PCLStorage
         string Path { get; }
         Task<Stream> OpenAsync(FileAccess access, CancellationToken ct = default);
         Task DeleteAsync();
+        Task RenameAsync(string newName, NameCollisionOption option);
     }
 
     public static class FileSystem
@@ -95,7 +98,7 @@ namespace PCLStorage
             Path = path;
         }
 
-        public string Path { get; }
+        public string Path { get; private set; }
 
         public Task<Stream> OpenAsync(FileAccess access, CancellationToken ct = default)
         {
@@ -110,6 +113,15 @@ namespace PCLStorage
         {
             if (!File.Exists(Path)) throw new FileNotFoundException("File not found: " + Path, Path);
             File.Delete(Path);
+            return Task.CompletedTask;
+        }
+
+        public Task RenameAsync(string newName, NameCollisionOption option)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Path), newName);
+            if (File.Exists(path)) File.Delete(path);
+            File.Move(Path, path);
+            Path = path;
             return Task.CompletedTask;
         }
     }

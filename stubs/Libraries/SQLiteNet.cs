@@ -21,6 +21,10 @@ namespace SQLite.Net.Attributes
 {
     [AttributeUsage(AttributeTargets.Property)]
     public class PrimaryKeyAttribute : Attribute { }
+
+    // Not a column: sqlite-net honours subclasses of its IgnoreAttribute.
+    [AttributeUsage(AttributeTargets.Property)]
+    public class IgnoreAttribute : SQLite.IgnoreAttribute { }
 }
 
 namespace SQLite.Net
