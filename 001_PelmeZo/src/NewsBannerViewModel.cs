@@ -28,15 +28,7 @@ namespace PelmeZo
 			MessagingCenter.Subscribe<MMLanguageSelectionPage>(this, MMLanguageSelectionPage.LanguageChangedEventName, PopulateNewsCollection);
             MessagingCenter.Subscribe<string>(this, MMConstants.MessagingOnResumeKey, async (sender) =>
             {
-                // A failing data source keeps the previous list; nothing may escape this async
-                // handler.
-                try
-                {
-                    await LoadNewsAsync();
-                }
-                catch (Exception)
-                {
-                }
+                await LoadNewsAsync();
             });
 
             DataSource = Factory.GetInstanceDataSource();
@@ -46,9 +38,16 @@ namespace PelmeZo
 
         public async Task LoadNewsAsync()
         {
-            // Replaces the whole list; an exception from the data source comes out of this task
-            // and leaves the previous list in place.
-            AllNewsList = await DataSource.GetNewsAsync();
+            // Replaces the whole list; a failing data source leaves the previous list in place and
+            // throws nothing, since both callers are async void.
+            try
+            {
+                AllNewsList = await DataSource.GetNewsAsync();
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             PopulateNewsCollection();
         }

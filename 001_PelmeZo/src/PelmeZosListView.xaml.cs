@@ -71,14 +71,8 @@ namespace PelmeZo
             base.OnAppearing();
 
             // Runs on every appearance, including the return from the modal settings page, so the
-            // news reloads each time. A failing data source keeps the previous news.
-            try
-            {
-                await NewsBanner.NewsBannerViewModel.LoadNewsAsync();
-            }
-            catch (Exception)
-            {
-            }
+            // news reloads each time.
+            await NewsBanner.NewsBannerViewModel.LoadNewsAsync();
         }
 
         async void MagazineTapped(object sender, ItemTappedEventArgs args)
