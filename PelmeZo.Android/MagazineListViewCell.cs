@@ -172,7 +172,7 @@ namespace PelmeZo.Android {
 			// The view is created without being attached to the parent, so the list can add it.
 			// The layout's root must be a MagazineListViewCell or the cast throws.
 			MagazineListViewCell itemView = (MagazineListViewCell)LayoutInflater.From(parent.Context).
-				Inflate(2130903046, parent, false);
+				Inflate(Resource.Layout.MagazinesListViewItemLayout, parent, false);
 
             // This must run before Magazine is set, or the setter finds null views.
             itemView.SetupChildren();
@@ -185,7 +185,7 @@ namespace PelmeZo.Android {
         private void LoadImage() {
             // The cover is cached for 86400000 ms (24 × 60 × 60 × 1000, one day). Passing this as
             // the callback makes OnLoaded run once the cover is set.
-            UrlImageViewHelper.SetUrlDrawable(ImageView, Magazine.CoverUrl, 2130837511, 86400000L, this);
+            UrlImageViewHelper.SetUrlDrawable(ImageView, Magazine.CoverUrl, Resource.Drawable.CoverPlaceholder, 86400000L, this);
         }
 
         /// <summary>
@@ -214,13 +214,13 @@ namespace PelmeZo.Android {
             {
                 // Each id must exist in the inflated layout, or the later calls on these views
                 // fail.
-                YearTextView = (TextView)FindViewById(2131296263);
-                TitleTextView = (TextView)FindViewById(2131296264);
-                DescriptionTextView = (TextView)FindViewById(2131296266);
-                ImageView = (ImageView)FindViewById(2131296321);
-                PlaceholderImageView = (ImageView)FindViewById(2131296320);
-                CheckTextView = (TextView)FindViewById(2131296325);
-                CheckImageView = (ImageView)FindViewById(2131296324);
+                YearTextView = (TextView)FindViewById(Resource.Id.YearTextView);
+                TitleTextView = (TextView)FindViewById(Resource.Id.TitleTextView);
+                DescriptionTextView = (TextView)FindViewById(Resource.Id.DescriptionTextView);
+                ImageView = (ImageView)FindViewById(Resource.Id.CoverImageView);
+                PlaceholderImageView = (ImageView)FindViewById(Resource.Id.CoverImageViewPlaceholder);
+                CheckTextView = (TextView)FindViewById(Resource.Id.CheckTextView);
+                CheckImageView = (ImageView)FindViewById(Resource.Id.CheckImageView);
 
                 YearTextView.SetTypeface(ChunkTypeface, TypefaceStyle.Normal);
                 YearTextView.SetTextColor(MMConstants.MMRed.ToAndroid());

@@ -5,14 +5,13 @@ namespace PelmeZo
     public class ListFilterViewModel
     {
         /// <summary>
-        /// 0 is the initial filter type; what each value means is decided by whoever handles
-        /// OnFilterTypeChanged.
+        /// Weekly is the initial filter type; the values are those of MagazineType.
         /// </summary>
         int _selectedType;
 
 		public ListFilterViewModel()
 		{
-            SelectedType = 0;
+            SelectedType = MagazineType.Weekly;
 		}
 
         public string Title

@@ -32,7 +32,7 @@ namespace PelmeZo
 
 			// Two previews share the screen width minus three 10-unit gaps; on a 320-wide screen
 			// each is (320 - 30) / 2 = 145 wide.
-			double previewWidth = ((MMConstants.ScreenWidth - 10*3) / 2);
+			double previewWidth = ((MMConstants.ScreenWidth - PADDING*3) / 2);
 	
 			double oldWidth = 620;
 			double oldHeight = 836;
