@@ -95,7 +95,7 @@ namespace PelmeZo.Android {
                         if(url == Magazine.PDFUrl) {
                             // The update starts without waiting, and the empty continuation drops
                             // its result.
-                            UpdateDowloadedStatus().ContinueWith( delegate{});
+                            UpdateDownloadedStatus().ContinueWith( delegate{});
                         }
                     }
                 });
@@ -103,11 +103,11 @@ namespace PelmeZo.Android {
                 // Listen for the MMCache being emptied
                 Xamarin.Forms.MessagingCenter.Unsubscribe<MMCache>(this, MMConstants.MessagingCachePurged);
                 Xamarin.Forms.MessagingCenter.Subscribe<MMCache>(this, MMConstants.MessagingCachePurged, (sender) => {
-                    UpdateDowloadedStatus().ContinueWith( delegate{});
+                    UpdateDownloadedStatus().ContinueWith( delegate{});
                 });
 
                 LoadImage();
-                UpdateDowloadedStatus().ContinueWith( delegate{});
+                UpdateDownloadedStatus().ContinueWith( delegate{});
             }
         }
 
@@ -137,13 +137,13 @@ namespace PelmeZo.Android {
         /// <param name="e">Event data.</param>
         private void UserLoggedOut(object sender, EventArgs e)
         {
-            UpdateDowloadedStatus().ContinueWith( delegate{});
+            UpdateDownloadedStatus().ContinueWith( delegate{});
         }
 
 		/// <summary>
 		///  update the download ststus
 		/// </summary>
-		private async Task UpdateDowloadedStatus(){
+		private async Task UpdateDownloadedStatus(){
             IStore store = DependencyService.Get<IStore>();
             bool wasEverPurchased = false;
             // A logged-in user counts as having bought every issue, whatever the store reports.

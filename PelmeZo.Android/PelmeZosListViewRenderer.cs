@@ -27,8 +27,8 @@ namespace PelmeZo.Android
 			if (e.NewElement != null) {
 				DialogService = Xamarin.Forms.DependencyService.Get<IUserDialogService>();
 
-				var formsSample = e.NewElement as PelmeZosListView;
-				ViewModel = formsSample.ViewModel;
+				var listView = e.NewElement as PelmeZosListView;
+				ViewModel = listView.ViewModel;
 
 				if (ViewModel.IsLoadingMagazines) {
 					DialogService.ShowLoading ();

@@ -17,14 +17,14 @@ namespace PelmeZo
 			{
 				// Not awaited: the constructor goes on to build this page while the language page
 				// opens over it.
-				Navigation.PushModalAsync( new MMLanguageSelectionPage(LanaguageSelected,this) );
+				Navigation.PushModalAsync( new MMLanguageSelectionPage(LanguageSelected,this) );
 			}
 
 			InitializeComponent ();
 			this.BindingContext = new IntroViewModel ();
 		}
 
-		void LanaguageSelected(Xamarin.Forms.Page parentPage)
+		void LanguageSelected(Xamarin.Forms.Page parentPage)
 		{
 			Navigation.PopModalAsync();
 		}

@@ -42,8 +42,8 @@ namespace PelmeZo
 			double newHeight = previewWidth / oldWidth * oldHeight;
 
 			PreviewGrid.RowDefinitions [0].Height = new GridLength(newHeight);
-			Preview1.PropertyChanged += OnPreview1PropertyChnaged;
-			Preview2.PropertyChanged += OnPreview2PropertyChnaged;
+			Preview1.PropertyChanged += OnPreview1PropertyChanged;
+			Preview2.PropertyChanged += OnPreview2PropertyChanged;
 
 			#region Tap Gesture Recognizers
 			// Tapping either the preview or its zoom overlay zooms the same preview image, so each
@@ -109,19 +109,19 @@ namespace PelmeZo
 			EmailEntry.Unfocus ();
 			PasswordEntry.Unfocus ();
 			
-			User loogedInUser;
+			User loggedInUser;
 			try
 			{
-				loogedInUser = await ViewModel.LoginAsync();
+				loggedInUser = await ViewModel.LoginAsync();
 
 				// A null user counts as a failed login and is reported through the same alert as
 				// any thrown error.
-				if(loogedInUser == null)
+				if(loggedInUser == null)
 				{
 					throw new InvalidLoginPasswordException();
 				}
 
-				UserNameLabel.Text = loogedInUser.Name + " " + loogedInUser.LastName;
+				UserNameLabel.Text = loggedInUser.Name + " " + loggedInUser.LastName;
 			}
 			catch(Exception exception)
 			{
@@ -263,7 +263,7 @@ namespace PelmeZo
 		}
 
 		#region Event Handlers
-		private void OnPreview1PropertyChnaged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		private void OnPreview1PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == "IsLoading") {
 				Image currentPreview = sender as Image;
@@ -273,7 +273,7 @@ namespace PelmeZo
 				Placeholder1.IsVisible = currentPreview.IsLoading;
 			}
 		}
-		private void OnPreview2PropertyChnaged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		private void OnPreview2PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == "IsLoading") {
 				Image currentPreview = sender as Image;

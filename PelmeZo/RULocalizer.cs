@@ -19,10 +19,10 @@ namespace PelmeZo
         public static string Localize(string key, string comment)
         {
             string strLocale = Locale();
-            ResourceManager resManger = new ResourceManager("PelmeZo.AppResources", typeof(RULocalizer).GetTypeInfo().Assembly);
+            ResourceManager resourceManager = new ResourceManager("PelmeZo.AppResources", typeof(RULocalizer).GetTypeInfo().Assembly);
             // The key is looked up in the culture reported by the device, not in the saved
             // language setting.
-            string value = resManger.GetString(key, new CultureInfo(strLocale));
+            string value = resourceManager.GetString(key, new CultureInfo(strLocale));
             return value;
         }
 
