@@ -26,10 +26,7 @@ namespace PelmeZo.Android
 			var path = Path.Combine(documentsPath, sqliteFilename);
 
 			var platform = new SQLite.Net.Platform.XamarinAndroid.SQLitePlatformAndroid();
-			var conn = new SQLite.Net.SQLiteConnection(platform, path);
-
-
-			return conn;
+			return new SQLite.Net.SQLiteConnection(platform, path);
 		}
 
 		#endregion

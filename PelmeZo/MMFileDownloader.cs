@@ -96,8 +96,7 @@ namespace PelmeZo
             if (await FileExistsAsync ())
             {
                 var location = CacheLocation ();
-                var file = await location.GetFileAsync (FileName);
-                return file;
+                return await location.GetFileAsync (FileName);
             }
 
             return null;
@@ -198,9 +197,7 @@ namespace PelmeZo
         async Task<IFile> CreateFileForMagazine()
         {
             var directory = CacheLocation();
-            var file = await directory.CreateFileAsync(FileName + ".part", CreationCollisionOption.ReplaceExisting);
-
-            return file;
+            return await directory.CreateFileAsync(FileName + ".part", CreationCollisionOption.ReplaceExisting);
         }
 
         #region INotifyPropertyChanged implementation

@@ -49,8 +49,7 @@ namespace PelmeZo
         /// </summary>
         public static Magazine CreateMagazineWithJson(string json)
         {
-            Magazine magazine = JsonConvert.DeserializeObject<Magazine>(json);
-            return magazine;
+            return JsonConvert.DeserializeObject<Magazine>(json);
         }
         /// <summary>
         /// Id of the magazine

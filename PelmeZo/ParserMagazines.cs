@@ -15,7 +15,7 @@ namespace PelmeZo
 
 			// Parsing runs on a thread pool task so the caller is not blocked; a null json string
 			// gives an empty list.
-			List<Magazine> magazines = await Task.Run (() => {
+			return await Task.Run (() => {
 				List<Magazine> ms = new List<Magazine> ();
 				if (json != null) {
 					JObject root = JObject.Parse (json);
@@ -40,8 +40,6 @@ namespace PelmeZo
 
 				return ms;
 			});
-
-			return magazines;
 		}
 
 		static Magazine CreateMagazineWithLanguageString(JToken magazineObject, string languageString){

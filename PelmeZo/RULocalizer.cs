@@ -22,8 +22,7 @@ namespace PelmeZo
             ResourceManager resourceManager = new ResourceManager("PelmeZo.AppResources", typeof(RULocalizer).GetTypeInfo().Assembly);
             // The key is looked up in the culture reported by the device, not in the saved
             // language setting.
-            string value = resourceManager.GetString(key, new CultureInfo(strLocale));
-            return value;
+            return resourceManager.GetString(key, new CultureInfo(strLocale));
         }
 
         /// <summary>

@@ -17,8 +17,7 @@ namespace PelmeZo
 
 		public static User CreateUserWithJson(string json)
 		{
-			User user = JsonConvert.DeserializeObject<User>(json);
-			return user;
+			return JsonConvert.DeserializeObject<User>(json);
 		}
         
 		[PrimaryKey]
@@ -92,8 +91,7 @@ namespace PelmeZo
 		public async Task<User> ReAuthenticateAsync()
 		{
 
-			var newUser = await LoginAsync(Email, Password);
-			return newUser;
+			return await LoginAsync(Email, Password);
 		}
 
 		/// <summary>
@@ -151,8 +149,7 @@ namespace PelmeZo
         public static User CurrentUser()
 		{
 			var database = Factory.GetInstanceDataBase();
-			var userResult = database.GetUser();
-			return userResult;
+			return database.GetUser();
 		}
 
         static void OnUserLoginInvoke(User user)
