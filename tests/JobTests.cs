@@ -22,7 +22,7 @@ using AttributeSet = Android.Util.AttributeSet;
 namespace PelmeZo.Tests
 {
 	/// <summary>
-	/// One test a job of shared/JOBS.md, each from MainActivity on the device stand-in.
+	/// One test for each thing the app does, each started from MainActivity on the device stand-in.
 	/// </summary>
 	[Collection ("app")]
 	public class JobTests
@@ -35,7 +35,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job01_StartShowsTheIntroPageWithItsOpenButtonInTheStoredLanguage ()
+		public void StartShowsTheIntroPageWithItsOpenButtonInTheStoredLanguage ()
 		{
 			var page = Start (server, "nl");
 
@@ -45,7 +45,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job02_LanguageIsChosenOnFirstStartAndChangedFromSettings ()
+		public void LanguageIsChosenOnFirstStartAndChangedFromSettings ()
 		{
 			Start (server, null);
 			var choice = WaitPage<MMLanguageSelectionPage> ();
@@ -76,7 +76,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job03_CatalogueIsListedStoredAndKeptWhenUnchangedOrUnreachable ()
+		public void CatalogueIsListedStoredAndKeptWhenUnchangedOrUnreachable ()
 		{
 			Start (server, "fr");
 			var list = OpenList ();
@@ -102,7 +102,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job04_HeaderRadioButtonsFilterWeeklyAndQuarterly ()
+		public void HeaderRadioButtonsFilterWeeklyAndQuarterly ()
 		{
 			Start (server, "fr");
 			var list = OpenList ();
@@ -119,7 +119,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job05_NewsBannerShowsTheLanguagesNewsMovesOpensAndReloadsOnResume ()
+		public void NewsBannerShowsTheLanguagesNewsMovesOpensAndReloadsOnResume ()
 		{
 			Start (server, "fr");
 			var list = OpenList ();
@@ -154,7 +154,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job06_RowShowsIssueAndCoverAndItsCheckMarkFollowsDownloadAndLogout ()
+		public void RowShowsIssueAndCoverAndItsCheckMarkFollowsDownloadAndLogout ()
 		{
 			Start (server, "fr");
 			var list = OpenList ();
@@ -178,7 +178,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job07_DetailZoomsPreviewsAndOpensWebsiteAndSubscription ()
+		public void DetailZoomsPreviewsAndOpensWebsiteAndSubscription ()
 		{
 			Start (server, "fr");
 			var detail = OpenDetail (OpenList (), 0);
@@ -199,7 +199,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job08_LoginStoresAndNamesTheMemberAndRefusesBadCredentials ()
+		public void LoginStoresAndNamesTheMemberAndRefusesBadCredentials ()
 		{
 			Start (server, "fr");
 			var detail = OpenDetail (OpenList (), 0);
@@ -221,7 +221,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job09And10_DownloadShowsProgressAndReadHandsTheCachedPdfToTheViewer ()
+		public void DownloadShowsProgressAndReadHandsTheCachedPdfToTheViewer ()
 		{
 			Start (server, "fr");
 			var detail = OpenDetail (OpenList (), 0);
@@ -248,7 +248,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job11_InAppPurchaseFailsUnpaidAndMakesTheIssueReadableWhenBought ()
+		public void InAppPurchaseFailsUnpaidAndMakesTheIssueReadableWhenBought ()
 		{
 			Start (server, "fr");
 			var detail = OpenDetail (OpenList (), 0);
@@ -270,7 +270,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job12_SettingsListLogoutOnlyWhenLoggedInAndClose ()
+		public void SettingsListLogoutOnlyWhenLoggedInAndClose ()
 		{
 			Start (server, "fr");
 			var list = OpenList ();
@@ -285,7 +285,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job13_LogoutAsksAndRemovesTheMember ()
+		public void LogoutAsksAndRemovesTheMember ()
 		{
 			Start (server, "fr");
 			User.LoginAsync ("marc@example.com", "zo2099").Wait ();
@@ -303,7 +303,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job14_RestorePurchasesRemembersThemOrSaysThereAreNone ()
+		public void RestorePurchasesRemembersThemOrSaysThereAreNone ()
 		{
 			Start (server, "fr");
 			var settings = OpenSettings (OpenList ());
@@ -318,7 +318,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job15_EmptyCacheDeletesDownloadsAndClearsCheckMarks ()
+		public void EmptyCacheDeletesDownloadsAndClearsCheckMarks ()
 		{
 			Start (server, "fr");
 			var list = OpenList ();
@@ -341,7 +341,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job16_AboutShowsTheAboutText ()
+		public void AboutShowsTheAboutText ()
 		{
 			Start (server, "nl");
 			TapSetting (OpenSettings (OpenList ()), "Over");
@@ -351,7 +351,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job17_CustomViewsTakeTheirFontsAndTheScrollViewLocks ()
+		public void CustomViewsTakeTheirFontsAndTheScrollViewLocks ()
 		{
 			Start (server, "fr");
 			var context = Device.CurrentActivity;
@@ -377,7 +377,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job18_FetchProductReportsTheStoresProductOrItsError ()
+		public void FetchProductReportsTheStoresProductOrItsError ()
 		{
 			Start (server, "fr");
 			var store = DependencyService.Get<IStore> ();
@@ -400,7 +400,7 @@ namespace PelmeZo.Tests
 		}
 
 		[Fact]
-		public void Job19_TranslationsFollowTheChosenCultureAndTheDevice ()
+		public void TranslationsFollowTheChosenCultureAndTheDevice ()
 		{
 			Start (server, "fr");
 
